@@ -1,0 +1,11 @@
+/*
+ * Screen anchors for a banner; MyAdsManager places its banner at Top.
+ */
+namespace GoogleMobileAds.Api
+{
+
+	public enum AdPosition
+	{
+		Top = 0, Bottom = 1, TopLeft = 2, TopRight = 3, BottomLeft = 4, BottomRight = 5
+	}
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+using Holoville.HOTween;
+
+public class TweenPress2  : MonoBehaviour
+{
+    public bool EnableCallback;
+    public GameObject OJCallback;
+    public string MessageCallback;
+    public float timeEff;
+    bool IsPress;
+    public bool DisableAnimator;
+    void OnMouseUpAsButton()
+    {
+        Press();
+    }
+
+    void FinishTweenPress()
+    {
+        IsPress = false;
+    }
+
+    public void Press()
+    {
+        if (!IsPress)
+        {
+
+            if (DisableAnimator)
+            {
+                GetComponent<Animator>().enabled = false;
+                transform.localScale = new Vector3(1f, 1f, 1f);
+                transform.localRotation = Quaternion.Euler (Vector3.zero);
+
+            }
+
+            IsPress = true;
+            TweenParms param = new TweenParms();
+            param.Prop("localScale", new Vector3(0.8f, 0.8f, 1f), false);
+            HOTween.To(transform, timeEff, param);
+            Invoke("PressUp", timeEff);
+        }
+    }
+
+    void PressUp()
+    {
+        TweenParms param = new TweenParms();
+        param.Prop("localScale", new Vector3(1f, 1f, 1f), false);
+        HOTween.To(transform, timeEff, param);
+        Invoke("CallBack", timeEff);
+    }
+
+    void CallBack()
+    {
+        FinishTweenPress();
+        if (EnableCallback)
+        {
+            OJCallback.SendMessage(MessageCallback, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+}
