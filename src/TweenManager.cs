@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using Holoville.HOTween;
-using Holoville.HOTween.Plugins.Core;
 
 public class TweenManager : MonoBehaviour {
 	
