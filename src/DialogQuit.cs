@@ -131,5 +131,6 @@ public class DialogQuit : MonoBehaviour {
     }
     public void OtherGame()
     {
+        MyAdsManager.ShowMoreGame();
     }
 }

@@ -19,7 +19,7 @@ public class SoundEffect : MonoBehaviour {
 	/// <summary>
 	/// Unlike the other players, this one ignores IsSound and can loop.
 	/// </summary>
-	public void PlayAudioStep(AudioClip a,bool loop){ // Phat am thanh effect Ten Buoc tung man
+	public void PlayAudioStep(AudioClip a,bool loop = false){ // Phat am thanh effect Ten Buoc tung man
 		audio.clip = a;
 		
 		audio.volume =1;
