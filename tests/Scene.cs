@@ -13,18 +13,18 @@ using Xunit;
 // and what the stand-in prints caught for the asserts.
 public abstract class Scene : IDisposable
 {
+    // The scripts' static fields as the game starts.
+    static readonly (FieldInfo, object)[] Launch = typeof(Sound).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral).Select(f => (f, f.GetValue(null))).ToArray();
+
     readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
 
     protected Scene()
     {
         Host.Reset();
-        foreach (Type type in typeof(Sound).Assembly.GetTypes())
-        {
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral))
-                f.SetValue(null, null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (var (field, value) in Launch) field.SetValue(null, value);
         Console.SetOut(output);
     }
 
