@@ -87,6 +87,7 @@ public class AppInAppGetter : MonoBehaviour {
         {
             CountGameIDPush_ZoneAC = 0;
                 games_zoneAC[CountGameIDPush_ZoneAC] = new GameInit(IdApp, imgAds);
+            CountGameIDPush_ZoneAC += 1;
             }
     }
     public static void PushGame_ZoneACEnd(string IdApp,Sprite imgAds) {
@@ -96,11 +97,14 @@ public class AppInAppGetter : MonoBehaviour {
         else
         {   CountGameIDPush_ZoneACEnd = 0;
             games_zoneACEnd[CountGameIDPush_ZoneACEnd] = new GameInit(IdApp, imgAds);
+            CountGameIDPush_ZoneACEnd += 1;
         }
     }
 
     public static GameInit GetGame_ZoneACEnd()
     {
+        if (LengthZoneACEnd == 0)
+            return null;
         return games_zoneACEnd[0];
     }
     public static void PushGame_ZoneB(string IdApp, Sprite imgAds)
@@ -115,6 +119,7 @@ public class AppInAppGetter : MonoBehaviour {
         {
             CountGameIDPush_ZoneB = 0;
             games_zoneB[CountGameIDPush_ZoneB] = new GameInit(IdApp, imgAds);
+            CountGameIDPush_ZoneB += 1;
         }
     }
     public static GameInit GetGame_ZoneAC()
@@ -128,14 +133,14 @@ public class AppInAppGetter : MonoBehaviour {
         if (LengthZoneB == 0)
             return null;
         // random
-        indexGame_ZoneB = UnityEngine.Random.Range(0, 4);
+        indexGame_ZoneB = UnityEngine.Random.Range(0, LengthZoneB);
         checkForReapeat += 1;
         if (checkForReapeat == 2)
         {
             checkForReapeat = 0;
-            while (indexGame_ZoneB == prevZoneUsed)
+            while (indexGame_ZoneB == prevZoneUsed && LengthZoneB > 1)
             {
-                indexGame_ZoneB = UnityEngine.Random.Range(0, 3);
+                indexGame_ZoneB = UnityEngine.Random.Range(0, LengthZoneB);
             }
         }
         else

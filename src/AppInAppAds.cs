@@ -30,7 +30,7 @@ public class AppInAppAds : MonoBehaviour
     float timeRun;
     void Update()
     {
-        if (!Connect.Connected && render.sprite != null)
+        if (Connect != null && !Connect.Connected && render.sprite != null)
         {
             render.sprite = null;
             myColl.enabled = false;
@@ -70,7 +70,7 @@ public class AppInAppAds : MonoBehaviour
                 _sprite = GI.GetImage();
             }
 
-            if (Connect.Connected && _link != null && _link != string.Empty && _sprite != null)
+            if (Connect != null && Connect.Connected && _link != null && _link != string.Empty && _sprite != null)
             {
                 renderBG.enabled = true;
 

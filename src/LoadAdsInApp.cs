@@ -62,7 +62,7 @@ public class LoadAdsInApp : MonoBehaviour
     public void ParseDataServerEnd(string gifID1, string gifimg1)
     {
         string JSONString = gifID1 + "###" + gifimg1 + "|"; ;
-        ListDatagameEnd = JSONString.Split('|');
+        ListDatagameEnd = JSONString.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
         AppInAppGetter.SetLengthGameZoneACEnd(ListDatagameEnd.Length);
         ParseDataGameEnd();
     }
@@ -101,7 +101,7 @@ public class LoadAdsInApp : MonoBehaviour
     {
         AppInAppGetter.TimeDelayImage_ZoneAC = 2f;
         string JSONString = gifID1 + "###" + gifimg1 + "|"; ;
-        ListDatagame = JSONString.Split('|');
+        ListDatagame = JSONString.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
         AppInAppGetter.SetLengthGameZoneAC(ListDatagame.Length);
         ParseDataGame();
 

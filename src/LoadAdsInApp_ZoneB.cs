@@ -11,7 +11,7 @@ public class LoadAdsInApp_ZoneB : MonoBehaviour {
     bool Requested;
 
     Sprite mySprite;
-    Sprite[] mSprites;
+    Sprite[] mSprites = new Sprite[4];
     string GooglePlayID;
     string ImageLink;
 

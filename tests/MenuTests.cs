@@ -150,10 +150,19 @@ public class MenuTests : Scene
 		dialog.gameObject.SetActive(true);
 		dialog.img1.SetActive(true);
 		dialog.img2.SetActive(true);
-		GameObject.Find("LoadAdsApp").GetComponent<TestConnect>().Connected = true;
+		GameObject app = GameObject.Find("LoadAdsApp");
+		app.GetComponent<TestConnect>().Connected = true;
 		dialog.img1.GetComponent<AppInAppAdsZoneB>().ShowAds();
 		Assert.Equal("bg2 no2 yes2 img1 img2", Shown(dialog));
 		Assert.False(dialog.img1.GetComponent<BoxCollider2D>().enabled);
+
+		// The ids come, but their image can't be had.
+		dialog.gameObject.SetActive(false);
+		app.AddComponent<LoadAdsInApp_ZoneB>().LinkServer = PromotionTests.ZoneBFile(image: false);
+		Host.Run(0.2f);
+		dialog.gameObject.SetActive(true);
+		Assert.Equal("bg2 no2 yes2 img1 img2", Shown(dialog));
+		Assert.DoesNotContain("Exception", Output);
 	}
 
 	[Fact]

@@ -12,10 +12,11 @@ using Xunit;
 
 public class PromotionTests : Scene
 {
-	// Zone B's server file: four store ids and a 2 x 2 image.
-	public static string ZoneBFile()
+	// Zone B's server file: the store ids and a 2 x 2 image, or an image that can't be had.
+	public static string ZoneBFile(string ids = "a,b,c,d", bool image = true)
 	{
-		return FileUrl("zoneB.xml", "<?xml version=\"1.0\"?><games><ids>a,b,c,d</ids><image>" + FileUrl("zoneB.png", png: Png()) + "</image></games>");
+		return FileUrl("zoneB.xml", "<?xml version=\"1.0\"?><games><ids>" + ids + "</ids><image>"
+			+ (image ? FileUrl("zoneB.png", png: Png()) : "file:///nowhere/zoneB.png") + "</image></games>");
 	}
 
 	// LoadXmlImage's server file: the first game's ids and image, then the end game's.
@@ -90,14 +91,17 @@ public class PromotionTests : Scene
 		}
 	}
 
-	[Fact]
-	public void ZoneBShowsAQuadrantAndOpensTheStorePageOfItsId()
+	[Theory]
+	[InlineData("a,b,c,d")]
+	[InlineData("a,b")]
+	[InlineData("a")]
+	public void ZoneBShowsAQuadrantAndOpensTheStorePageOfItsId(string ids)
 	{
 		AppInAppAdsZoneB ads = null;
 		Host.LoadScene(() =>
 		{
 			new GameObject("Main Camera").AddComponent<Camera>();
-			LoadAdsApp(true).AddComponent<LoadAdsInApp_ZoneB>().LinkServer = ZoneBFile();
+			LoadAdsApp(true).AddComponent<LoadAdsInApp_ZoneB>().LinkServer = ZoneBFile(ids);
 			Make("DialogQuit");
 			GameObject img = Make("img1", 1, 1);
 			img.AddComponent<SpriteRenderer>();
@@ -105,7 +109,7 @@ public class PromotionTests : Scene
 			ads = img.AddComponent<AppInAppAdsZoneB>();
 		});
 		Host.Run(0.2f);
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < 12; i++)
 		{
 			ads.ShowAds();
 			Sprite sprite = ads.GetComponent<SpriteRenderer>().sprite;
@@ -145,6 +149,22 @@ public class PromotionTests : Scene
 		Assert.Null(render.sprite);
 		Assert.False(ads.GetComponent<BoxCollider2D>().enabled);
 		Assert.False(ads.renderBG.enabled);
+	}
+
+	[Fact]
+	public void EndPromotionShowsNothingBeforeItsGameIsLoaded()
+	{
+		AppInAppAds ads = null;
+		Host.LoadScene(() =>
+		{
+			LoadAdsApp(true);
+			GameObject go = Make("Promotion");
+			go.AddComponent<SpriteRenderer>();
+			ads = go.AddComponent<AppInAppAds>();
+		});
+		Host.Run(1.1f);
+		Assert.DoesNotContain("Exception", Output);
+		Assert.Null(ads.GetComponent<SpriteRenderer>().sprite);
 	}
 
 	static XmlImage Image(bool isFirst)
