@@ -16,7 +16,7 @@ public class Cleanvetban : MonoBehaviour {
     private bool move;
 	// Use this for initialization
 	void Start () {
-        texture = vetban.GetComponent<SpriteRenderer>().sprite.texture;
+        texture = (Texture2D)Instantiate(vetban.GetComponent<SpriteRenderer>().sprite.texture);
         distance_screenToImg_x = Screen.width / 2 - texture.width / 2;
         distance_screenToImg_y = Screen.height / 2 - texture.height / 2;
         cTmps = texture.GetPixels();
@@ -60,7 +60,8 @@ public class Cleanvetban : MonoBehaviour {
             }
         }
         texture.Apply();
-        vetban.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+        if (vetban.GetComponent<SpriteRenderer>().sprite.texture != texture)
+            vetban.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
 
 
@@ -81,6 +82,7 @@ public class Cleanvetban : MonoBehaviour {
             GameObject.Find("BG").GetComponent<SoundEffect>().PlayAudioFinishAction();
             Invoke("NextControlClean", 1.3f);
             GetComponent<TweenManager>().MoveToPositionDefault(true);
+            enabled = false;
         }
     }
     void NextControlClean()

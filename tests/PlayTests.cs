@@ -249,15 +249,19 @@ public class PlayTests : Scene
 		});
 		Host.Press(635, 355);
 		Host.Release(635, 355);
-		Assert.Equal(0, texture.GetPixel(0, 0).a);
-		Assert.Equal(1, texture.GetPixel(10, 10).a);
+		Texture2D shown = GameObject.Find("Vetban").GetComponent<SpriteRenderer>().sprite.texture;
+		Assert.Equal(0, shown.GetPixel(0, 0).a);
+		Assert.Equal(1, shown.GetPixel(10, 10).a);
+		Assert.Equal(1, texture.GetPixel(0, 0).a);
 		Host.Run(1.5f);
 		Assert.True(tool != null && next.activeSelf == (name == "Mayhutbui"));
 
 		Host.Press(645, 355);
 		Host.Move(635, 365);
 		Host.Release(645, 365);
-		Assert.Contains("sound: done", Output);
+		Host.Press(640, 360);
+		Host.Release(640, 360);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(Output, "sound: done"));
 		Host.Run(1.35f);
 		Assert.True(next.activeSelf);
 		Assert.Equal(name == "Mayhutbui", next.GetComponent<BoxCollider2D>().enabled);

@@ -27,6 +27,13 @@ namespace UnityEngine
 		public void SetPixel(int x, int y, Color color) { pixels[Index(x, y)] = color; }
 		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 		public void Apply() { }
+
+		internal Texture2D Copy()
+		{
+			var copy = new Texture2D(width, height);
+			pixels.CopyTo(copy.pixels, 0);
+			return copy;
+		}
 	}
 
 	public class Sprite : Object
