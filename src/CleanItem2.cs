@@ -25,11 +25,11 @@ public class CleanItem2 : MonoBehaviour {
         gameObject.collider2D.enabled = false;
         if(IsBook)
         {
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
         } else 
         {
             GetComponent<TweenManager>().MoveToNewPosition();
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
         }
     }
     void OnMouseEnter()

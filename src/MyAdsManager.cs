@@ -86,13 +86,14 @@ public class MyAdsManager : MonoBehaviour {
 		if(numAdsShow<4)
 		if(interstitial.IsLoaded()){
 			interstitial.Show();
+			numAdsShow++;
 		}
 	}
 	
 	
 	public void HandleInterstitialClosed(object sender, System.EventArgs args)
 	{
-				
+		interstitial.Destroy();
 		// Create an interstitial.
 		interstitial = new  InterstitialAd(INTERSTITITALID);
 		

@@ -22,12 +22,12 @@ public class TestConnect : MonoBehaviour {
         if (www.error == null)
         {
             Connected = true;
-            
+            www.Dispose();
         }
         else
         {
             Connected = false;
-            www = null;
+            www.Dispose();
         }
         Invoke("ActiveTest", 1.5f);
         

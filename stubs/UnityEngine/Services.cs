@@ -105,6 +105,7 @@ namespace UnityEngine
 		}
 
 		internal void Wait() { request.Wait(); }
+		public void Dispose() { }
 		public string error { get { return request.Result.error; } }
 		public string text { get { return Encoding.UTF8.GetString(request.Result.bytes ?? new byte[0]); } }
 
