@@ -57,9 +57,9 @@ public class AppInAppGetter : MonoBehaviour {
    
     static int indexGame_ZoneAC = 0;
     static int indexGame_ZoneB = 0;
-    static int checkForReapeat = 0;
+    static int checkForRepeat = 0;
 
-    static int prevZoneUsed = 0;
+    static int prevIndexGame_ZoneB = 0;
     //-------------------
     public static void SetLengthGameZoneACEnd(int length) {
         LengthZoneACEnd = length;
@@ -134,18 +134,18 @@ public class AppInAppGetter : MonoBehaviour {
             return null;
         // random
         indexGame_ZoneB = UnityEngine.Random.Range(0, LengthZoneB);
-        checkForReapeat += 1;
-        if (checkForReapeat == 2)
+        checkForRepeat += 1;
+        if (checkForRepeat == 2)
         {
-            checkForReapeat = 0;
-            while (indexGame_ZoneB == prevZoneUsed && LengthZoneB > 1)
+            checkForRepeat = 0;
+            while (indexGame_ZoneB == prevIndexGame_ZoneB && LengthZoneB > 1)
             {
                 indexGame_ZoneB = UnityEngine.Random.Range(0, LengthZoneB);
             }
         }
         else
         {
-            prevZoneUsed = indexGame_ZoneB;
+            prevIndexGame_ZoneB = indexGame_ZoneB;
         }
         return games_zoneB[indexGame_ZoneB];
     }

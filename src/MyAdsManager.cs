@@ -10,7 +10,7 @@ using GoogleMobileAds.Api;
 public class MyAdsManager : MonoBehaviour {
 	
 	static  private string BANNERID = "ca-app-pub-0000000000000000/0000000000";
-	static private string INTERSTITITALID = "ca-app-pub-0000000000000000/1111111111";
+	static private string INTERSTITIALID = "ca-app-pub-0000000000000000/1111111111";
 	public static string myURL ="market://search?q=pub:Example+Studio";
 	static BannerView bannerView;
 	static AdRequest request;
@@ -40,7 +40,7 @@ public class MyAdsManager : MonoBehaviour {
 		
 		bannerView.LoadAd(request);
 		
-		interstitial = new  InterstitialAd(INTERSTITITALID);
+		interstitial = new  InterstitialAd(INTERSTITIALID);
 		
 		// Register for ad events.
 		interstitial.OnAdClosed += HandleInterstitialClosed;
@@ -95,7 +95,7 @@ public class MyAdsManager : MonoBehaviour {
 	{
 		interstitial.Destroy();
 		// Create an interstitial.
-		interstitial = new  InterstitialAd(INTERSTITITALID);
+		interstitial = new  InterstitialAd(INTERSTITIALID);
 		
 		// Register for ad events.
 		interstitial.OnAdClosed += HandleInterstitialClosed;
