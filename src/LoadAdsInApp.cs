@@ -40,7 +40,7 @@ public class LoadAdsInApp : MonoBehaviour
         yield return www;
         if (www.error == null)
         {
-            JsonData = www.text.ToString();
+            JsonData = www.text;
         }
     }
 
@@ -61,8 +61,8 @@ public class LoadAdsInApp : MonoBehaviour
 
     public void ParseDataServerEnd(string gifID1, string gifimg1)
     {
-        string JSONString = gifID1 + "###" + gifimg1 + "|"; ;
-        ListDatagameEnd = JSONString.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
+        string gameData = gifID1 + "###" + gifimg1 + "|";
+        ListDatagameEnd = gameData.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
         AppInAppGetter.SetLengthGameZoneACEnd(ListDatagameEnd.Length);
         ParseDataGameEnd();
     }
@@ -100,8 +100,8 @@ public class LoadAdsInApp : MonoBehaviour
     public void ParseDataServer(string gifID1, string gifimg1)
     {
         AppInAppGetter.TimeDelayImage_ZoneAC = 2f;
-        string JSONString = gifID1 + "###" + gifimg1 + "|"; ;
-        ListDatagame = JSONString.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
+        string gameData = gifID1 + "###" + gifimg1 + "|";
+        ListDatagame = gameData.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
         AppInAppGetter.SetLengthGameZoneAC(ListDatagame.Length);
         ParseDataGame();
 

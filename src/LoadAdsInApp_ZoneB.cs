@@ -5,7 +5,7 @@ using System.Xml;
 public class LoadAdsInApp_ZoneB : MonoBehaviour {
 
     public string LinkServer;
-    string JsonData;
+    string XmlData;
     float TimeRequest;
     float timeRun;
     bool Requested;
@@ -44,9 +44,9 @@ public class LoadAdsInApp_ZoneB : MonoBehaviour {
         yield return www;
         if (www.error == null)
         {
-            JsonData = www.text.ToString();
-            if (JsonData.Length < 1000)
-                ParseDataServer(JsonData);
+            XmlData = www.text;
+            if (XmlData.Length < 1000)
+                ParseDataServer(XmlData);
 
         }
     }
@@ -80,23 +80,23 @@ public class LoadAdsInApp_ZoneB : MonoBehaviour {
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.LoadXml(data);
-        string local_str = doc.ChildNodes[1].ChildNodes[0].InnerText;
-        ListDatagame = local_str.Split(',');
+        string gameIds = doc.ChildNodes[1].ChildNodes[0].InnerText;
+        ListDatagame = gameIds.Split(',');
         AppInAppGetter.SetLengthGameZoneB(ListDatagame.Length);
         ParseDataGame(doc.ChildNodes[1].ChildNodes[1].InnerText);
     }
 
-    public void ParseDataGame(string aaa)
+    public void ParseDataGame(string imageLink)
     {
 
         linkID = ListDatagame[indexGame];
-        if (aaa == "NONE")
+        if (imageLink == "NONE")
         {
             setImage();
         }
         else
         {
-            WWW www = new WWW(aaa);
+            WWW www = new WWW(imageLink);
             StartCoroutine(WaitForGetImage(www));
         }
     }
