@@ -51,7 +51,7 @@ public class CheckOverLapDiaWithTu : MonoBehaviour {
         TweenParms parms = new TweenParms();
         parms.Prop("position", TargetTransform.position);
         parms.Prop("localScale", new Vector3(ScaleInTarget, ScaleInTarget, 0f));
-        HOTween.To(transform, 1f, parms).ApplyCallback(CallbackType.OnComplete, new TweenDelegate.TweenCallback(MoveObjectInTarget));
+        HOTween.To(transform, 1f, parms).ApplyCallback(CallbackType.OnComplete, MoveObjectInTarget);
     }
     void MoveObjectInTarget()
     {

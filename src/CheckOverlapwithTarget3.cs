@@ -52,7 +52,7 @@ public class CheckOverlapwithTarget3 : MonoBehaviour {
         parms.Prop("position", (new Vector3(TargetOJ.transform.position.x, TargetOJ.transform.position.y, this.transform.position.z))+new Vector3(0,3.5f,0));
         parms.Prop("rotation", new Vector3(0, 0, 720f), true);
         parms.Prop("localScale", new Vector3(ScaleOutTarget, ScaleOutTarget, 0f));
-        HOTween.To(transform, 1f, parms).ApplyCallback(CallbackType.OnComplete, new TweenDelegate.TweenCallback(MoveObjectInTarget));
+        HOTween.To(transform, 1f, parms).ApplyCallback(CallbackType.OnComplete, MoveObjectInTarget);
     }
     void MoveObjectInTarget()
     {

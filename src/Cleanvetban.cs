@@ -30,7 +30,6 @@ public class Cleanvetban : MonoBehaviour {
         }
         if (Input.GetMouseButtonDown(0))
         {
-            Vector2 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             move = true;
         }
         if (move)

@@ -62,11 +62,9 @@ public class DialogQuit : MonoBehaviour {
 			yes2.SetActive(false);
 			img1.SetActive(true);
 			img2.SetActive(true);
-			AppInAppAdsZoneB app1 = (AppInAppAdsZoneB)img1.GetComponent(typeof(AppInAppAdsZoneB));
-			app1.ShowAds();
+			img1.GetComponent<AppInAppAdsZoneB>().ShowAds();
 
-			AppInAppAdsZoneB app2 = (AppInAppAdsZoneB)img2.GetComponent(typeof(AppInAppAdsZoneB));
-			app2.ShowAds();
+			img2.GetComponent<AppInAppAdsZoneB>().ShowAds();
         }
         else
         {
@@ -79,12 +77,10 @@ public class DialogQuit : MonoBehaviour {
 			no2.SetActive(true);
 			yes2.SetActive(true);
 			if(img1.activeSelf){
-				AppInAppAdsZoneB app1 = (AppInAppAdsZoneB)img1.GetComponent(typeof(AppInAppAdsZoneB));
-				app1.disableShit();
+				img1.GetComponent<AppInAppAdsZoneB>().disableShit();
 			}
 			if(img2.activeSelf){
-				AppInAppAdsZoneB app2 = (AppInAppAdsZoneB)img2.GetComponent(typeof(AppInAppAdsZoneB));
-				app2.disableShit();
+				img2.GetComponent<AppInAppAdsZoneB>().disableShit();
 			}
 			img1.SetActive(false);
 			img2.SetActive(false);

@@ -95,8 +95,7 @@ public class DragItemToClean : MonoBehaviour {
 
     void RestorePosition(GameObject g)
     {
-        Vector3 positionLerp = Vector3.Lerp(g.transform.position, PositionGameOjectMoveDefault, 1);
-        g.transform.position = positionLerp;
+        g.transform.position = Vector3.Lerp(g.transform.position, PositionGameOjectMoveDefault, 1);
         move = false;
         PositionGameOjectMoveDefault = Vector3.zero;
         moveOJ = null;

@@ -56,8 +56,7 @@ public class DrapDia : MonoBehaviour
 	}
 
 	void RestorePosition(){
-		Vector3 RectMove = Vector3.Lerp(transform.position,PositionGameOjectMoveDefault,1.0f);
-		transform.position = RectMove;
+		transform.position = Vector3.Lerp(transform.position,PositionGameOjectMoveDefault,1.0f);
 		move = false;
 		PositionGameOjectMoveDefault = Vector3.zero;
 

@@ -114,8 +114,7 @@ public class DrapItem : MonoBehaviour {
                 GetComponent<Animator>().SetInteger("state", 0);
             }
         }
-        Vector3 positionLerp = Vector3.Lerp(transform.position, positionDefaultToUse, 1);
-        transform.position = positionLerp;
+        transform.position = Vector3.Lerp(transform.position, positionDefaultToUse, 1);
         collider2D.enabled = true;
     }
 

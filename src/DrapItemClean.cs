@@ -60,8 +60,7 @@ public class DrapItemClean : MonoBehaviour {
 
     void RestorePosition()
     {
-        Vector3 positionLerp = Vector3.Lerp(transform.position, PositionGameOjectMoveDefault, 1);
-        transform.position = positionLerp;
+        transform.position = Vector3.Lerp(transform.position, PositionGameOjectMoveDefault, 1);
         move = false;
         PositionGameOjectMoveDefault = Vector3.zero;
         renderer.sortingOrder = layerDefault;

@@ -82,8 +82,7 @@ public class DrapItemToCleanPlugin : MonoBehaviour {
 	}
 
 	void RestorePosition(){
-		Vector3 RectMove = Vector3.Lerp(transform.position,PositionGameOjectMoveDefault,1.0f);
-		transform.position = RectMove;
+		transform.position = Vector3.Lerp(transform.position,PositionGameOjectMoveDefault,1.0f);
 		move = false;
 		PositionGameOjectMoveDefault = Vector3.zero;
 
@@ -104,7 +103,7 @@ public class DrapItemToCleanPlugin : MonoBehaviour {
 			help2.SetActive(false);
 			Cleaned = true;
 			MoveObjectToTarget();
-			GameObject eff = Instantiate(ParticlesEff) as GameObject;
+			Instantiate(ParticlesEff);
 		}
 	}
 

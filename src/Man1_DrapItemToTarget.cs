@@ -124,8 +124,7 @@ public class Man1_DrapItemToTarget : MonoBehaviour {
                 GetComponent<Animator>().SetInteger("state", 0);
             }
         }
-        Vector3 positionLerp = Vector3.Lerp(transform.position, positionDefaultToUse, 1);
-        transform.position = positionLerp;
+        transform.position = Vector3.Lerp(transform.position, positionDefaultToUse, 1);
         collider2D.enabled = true;
     }
 
