@@ -1,6 +1,5 @@
 using UnityEngine;
 using Holoville.HOTween;
-using Holoville.HOTween.Core;
 
 public class CheckOverlapwithTarget3 : MonoBehaviour {
     public Control3 ControlScreen;
